@@ -1,0 +1,10 @@
+using System;
+
+
+namespace SoftMasking
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class GlobalMaterialReplacerAttribute : Attribute
+    {
+    }
+}
