@@ -10,6 +10,7 @@ using System.Linq;
 public class AI_Manager : MonoBehaviour
 {
     public static AI_Manager instance;
+    public enum TYPE_PLAYER { SINGLE_PLAYER, AI }
     public Car_AI[] _AI_cars;
 
     public List<playerInfo> playersInfo;
@@ -137,7 +138,7 @@ public class AI_Manager : MonoBehaviour
     }
     void ApplyRank()
     {
-        if(Game_Manager.instance.mode_game == Game_Manager.ModeGame.SmoothAccellrateTest)
+        if(Game_Manager.instance.mode_game == Game_Manager._GAMEMODE.SmoothAccellrateTest)
         {
             return;
         }
@@ -247,7 +248,7 @@ public class AI_Manager : MonoBehaviour
     void Update()
     {
 
-        if (Game_Manager.instance.mode_game == Game_Manager.ModeGame.SmoothAccellrateTest)
+        if (Game_Manager.instance.mode_game == Game_Manager._GAMEMODE.SmoothAccellrateTest)
         {
             return;
         }

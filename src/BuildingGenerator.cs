@@ -71,6 +71,16 @@ public class BuildingGenerator : MonoBehaviour
         }
     }
 
+    public void SetFog()
+    {
+        RenderSettings.fogColor = ThemeManager.instance.themes[ThemeManager.currentThemeIndex].fogColor;
+    }
+
+    public void ChangeMode()
+    {
+        ResetBuilding();
+    }
+
     public void Place_Building()
     {
         var j = buildingIndex;

@@ -37,6 +37,14 @@ public class Custom_RemoteConfig : MonoBehaviour
 		// InitializeFirebase and ApplyData both use VARIABLE, so they must run only after this
 		// Start has set it.
 		VARIABLE = XML_CONSTANTS.instance.VARIABLE;
+		Firebase.FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task =>
+		{
+			dependencyStatus = task.Result;
+			if (dependencyStatus == Firebase.DependencyStatus.Available)
+				InitializeFirebase();
+			else
+				Debug.LogError("Could not resolve all Firebase dependencies: " + dependencyStatus);
+		});
 	}
 	public void InitializeFirebase()
 	{

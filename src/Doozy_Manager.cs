@@ -4,7 +4,6 @@ using DoozyUI;
 using Sirenix.OdinInspector;
 using TMPro;
 using UnityEngine.UI;
-using Dorrobex;
 using DG.Tweening.Core;
 using System;
 

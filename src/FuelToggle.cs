@@ -1,6 +1,5 @@
 using UnityEngine;
 using DoozyUI;
-using Dorrobex;
 using TMPro;
 using UnityEngine.UI;
 using DG.Tweening;

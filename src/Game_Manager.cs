@@ -14,7 +14,7 @@ public class Game_Manager : MonoBehaviour {
 
     public static Game_Manager instance;
 
-    public enum _GAMEMODE { SINGLE_PLAYER, MULTI_PLAYER };
+    public enum _GAMEMODE { SINGLE_PLAYER, MULTI_PLAYER, SmoothAccellrateTest };
     public _GAMEMODE mode_game;
 
     public static bool isRemoveAd;
@@ -206,7 +206,7 @@ public class Game_Manager : MonoBehaviour {
             Doozy_Manager.instance.shop.btn_Epic_CGroup.alpha = 0.25f;
 
             Doozy_Manager.instance.shop.btn_Epic_Hat_DT.DOKill();
-            Doozy_Manager.instance.shop.btn_Holiday_Shine_Particle.SetActive(false);
+            Doozy_Manager.instance.shop.btn_Epic_Shine_Particle.SetActive(false);
 
             glowTween temp = Doozy_Manager.instance.shop.btn_Epic_CGroup.GetComponentInChildren<glowTween>(); ;
             if (temp != null) temp.gameObject.SetActive(false);

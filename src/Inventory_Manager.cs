@@ -78,7 +78,7 @@ public class Inventory_Manager : MonoBehaviour
         Custom_FireBase.instance.LogLevelComplete("level_achieved", currentLevel);
         Custom_AppFlyer.instance.AF_LevelComplete("af_level_achieved", currentLevel.ToString());
 
-        if (Game_Manager.instance.mode_game == Game_Manager._GAMEMODE.SOLO)
+        if (Game_Manager.instance.mode_game == Game_Manager._GAMEMODE.SINGLE_PLAYER)
         {
             Custom_FireBase.instance.LogLevelComplete("level_achieved_solo", currentLevel);
             Custom_AppFlyer.instance.AF_LevelComplete("af_level_achieved_solo", currentLevel.ToString());
@@ -98,7 +98,7 @@ public class Inventory_Manager : MonoBehaviour
         // Themes cycle by level: with 4 themes, level 5 gives index (5-1)%4 = 0, the first theme
         // again.
         ThemeManager.instance.ChangeTheme(isInitial,false,(currentLevel - 1) % ThemeManager.instance.themes.Length);
-        CityGenerator.instance.SetFog();
+        BuildingGenerator.instance.SetFog();
     }
 
     public float Get_Minimum_Upgrade_Price()

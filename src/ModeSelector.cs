@@ -184,7 +184,7 @@ public class ModeSelector : MonoBehaviour
             lblOnlineActive.color = DisableColor;
             
             ThemeManager.instance.ChangeMode();
-            CityGenerator.instance.ChangeMode();
+            BuildingGenerator.instance.ChangeMode();
         }
         else if (Game_Manager.instance.mode_game == Game_Manager._GAMEMODE.MULTI_PLAYER)
         {
@@ -195,7 +195,7 @@ public class ModeSelector : MonoBehaviour
             lblOnlineActive.color = ActiveColor;
             
             ThemeManager.instance.ChangeMode();
-            CityGenerator.instance.ChangeMode();
+            BuildingGenerator.instance.ChangeMode();
         }
 
         Path_Manager.instance.ChangeLaneType(true);

@@ -221,7 +221,7 @@ public class XML_CONSTANTS : MonoBehaviour
 
     public void OnRemoteConfigUpdate()
     {
-        Quality_Manager.instance.UpdateProfile();
+        Custom_Resolution.instance.UpdateResolution();
         UpdateData();
         Update_Local_Variables();
         if (on_XML_Loaded != null)

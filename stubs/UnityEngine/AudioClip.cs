@@ -1,0 +1,8 @@
+// Stand-in for Unity's AudioClip: a blank sound asset.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public AudioClip() { }
+    }
+}
