@@ -68,6 +68,7 @@ public static class GamePlay_Scene
 
         Name_Manager names = Add<Name_Manager>("Name_Manager");
         names.txt_Global_Names = new TextAsset(File.ReadAllText(Path.Combine(Application.dataPath, "Names.txt")));
+        SceneData.Fill(names);
 
         XML_CONSTANTS.CONSTATNS.CHARACTERS[] rules = xml.VARIABLE.characters;
 
@@ -127,6 +128,8 @@ public static class GamePlay_Scene
         shopWindow.gameObject.SetActive(false);
 
         Gift_Manager gifts = Add<Gift_Manager>("Gift_Manager");
+        SceneData.Fill(gifts);
+        Nest(gifts.gift_Button.transform, gifts.rd_GiftButton.transform, gifts.gift_Number.transform);
         int[] giftHours = { 24, 48, 72 };
         gifts.retention_gift = new Gift_Manager.RETENTION_GIFT[giftHours.Length];
         int giftCounter = 0;
@@ -143,23 +146,35 @@ public static class GamePlay_Scene
         }
 
         Coin_Earn_Manager coinEarn = Add<Coin_Earn_Manager>("Coin_Earn_Manager");
+        SceneData.Fill(coinEarn);
         coinEarn.lbl_ranks = new Text[8];
         for (int i = 0; i < coinEarn.lbl_ranks.Length; i++)
         {
-            coinEarn.lbl_ranks[i] = Add<Text>("Rank_" + (i + 1), coinEarn.transform);
+            coinEarn.lbl_ranks[i] = Add<Text>("Rank_" + (i + 1), coinEarn.window.transform);
         }
+        Nest(coinEarn.window.transform, coinEarn.lbl_amount.transform, coinEarn.lbl_double_amount.transform, coinEarn.double_Video_Icon.transform,
+            coinEarn.levelSucessfull.transform, coinEarn.levelFailed.transform, coinEarn.levelGameover.transform, coinEarn.emptyFuel.transform,
+            coinEarn.crashLanding.transform, coinEarn.continueStatus_Sucess.transform, coinEarn.continueStatus_Failed.transform,
+            coinEarn.continueStatus_NoThanks.transform);
+        Nest(coinEarn.rd_Placement_Window.transform, coinEarn.lbl_placement_Text.transform);
 
-        Add<Continue_Manager>("Continue_Manager");
+        Continue_Manager continueManager = Add<Continue_Manager>("Continue_Manager");
+        SceneData.Fill(continueManager);
 
         Countdown_Timer countdown = Add<Countdown_Timer>("Countdown_Timer");
         SceneData.Fill(countdown);
         countdown.rd_Counter_Window.gameObject.AddComponent<GraphicRaycaster>();
         countdown.lbl_counter.gameObject.AddComponent<DG.Tweening.DOTweenAnimation>();
+        Nest(countdown.rd_Counter_Window.transform, countdown.lbl_counter.transform, countdown.lbl_statusMessage.transform,
+            countdown.gob_MathchMaking.transform, countdown.gob_loadingIndicator.transform);
 
-        Add<Offline_Manager>("Offline_Manager");
+        Offline_Manager offline = Add<Offline_Manager>("Offline_Manager");
+        SceneData.Fill(offline);
+        Nest(offline.window.transform, offline.buttons_window.transform, offline.lbl_amount.transform, offline.lbl_double_amount.transform);
         Add<NGUI_Links>("NGUI_Links");
 
         Custom_Android_Rating rating = Add<Custom_Android_Rating>("Custom_Android_Rating");
+        SceneData.Fill(rating);
         rating.activeStarColor = Color.yellow;
         rating.deActiveStarColor = Color.gray;
         rating.stars = new Image[5];
@@ -238,13 +253,24 @@ public static class GamePlay_Scene
         HoverBoards hoverBoards = Add<HoverBoards>("HoverBoards", car.transform);
         hoverBoards.objects = new Transform[] { Make("Board_Front", hoverBoards.transform).transform, Make("Board_Back", hoverBoards.transform).transform };
 
-        Add<Popup_Inapp_Manager>("Popup_Inapp_Manager");
+        Popup_Inapp_Manager popupInapp = Add<Popup_Inapp_Manager>("Popup_Inapp_Manager");
+        SceneData.Fill(popupInapp);
         Add<Android_Optimizer>("Android_Optimizer");
 
         // Scenery.
         Add<BG_Shapes>("BG_Shapes");
         Add<Material_Animation>("Material_Animation").gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material();
         Add<fixedRotation>("fixedRotation", car.transform);
+
+        // Windows that the scene keeps closed until the game opens them.
+        GameObject[] closed = { continueManager.continueSetup.window.gameObject, countdown.rd_Counter_Window.gameObject,
+            rating.rd_window.gameObject, names.rd_nameWindow.gameObject, modeSelector.coinWarning_rd.gameObject, gifts.gift_Button, popupInapp.window.gameObject,
+            doozy.shop.bundle_Window.gameObject, doozy.shop.coin_Window.gameObject, doozy.mainMenu.rd_LevelComplete.gameObject,
+            doozy.mainMenu.rd_Lowfuel.gameObject };
+        for (int i = 0; i < closed.Length; i++)
+        {
+            closed[i].SetActive(false);
+        }
 
         rootObject.SetActive(true);
     }
@@ -261,6 +287,14 @@ public static class GamePlay_Scene
         if (index >= 68 && index <= 69)
             return Character_Item.CHARTYPE.PERSON;
         return Character_Item.CHARTYPE.CAR;
+    }
+
+    static void Nest(Transform window, params Transform[] children)
+    {
+        for (int i = 0; i < children.Length; i++)
+        {
+            children[i].SetParent(window, false);
+        }
     }
 
     static GameObject Make(string name, Transform parent)
