@@ -148,6 +148,8 @@ public class Car : MonoBehaviour
         if (!isOnline || infoPlayer.player_Rank <= AI_Manager.instance.MinimumRank)
         {
             Inventory_Manager.instance.UpgradeLevel();
+            // Saved now: without flips no coin change writes the new level.
+            Inventory_Manager.instance.WriteData();
             Inventory_Manager.instance.CalculateLevelTarget();
             AI_Manager.instance.ResetTryCount();
         }

@@ -44,7 +44,9 @@ public static class GamePlay_Scene
         Add<CustomHaptic>("CustomHaptic");
         Add<UnityMainThreadDispatcher>("UnityMainThreadDispatcher");
         Add<Custom_RemoteConfig>("Custom_RemoteConfig");
-        Add<Custom_ScreenLoader>("Custom_ScreenLoader");
+        Custom_ScreenLoader loader = Add<Custom_ScreenLoader>("Custom_ScreenLoader");
+        SceneData.Fill(loader);
+        Nest(loader.loadingWindow.transform, loader.img_Loading.transform, loader.lbl_Percentage.transform);
         Add<Game_Manager>("Game_Manager");
 
         // The car drives along +x towards the finish line.
@@ -124,12 +126,20 @@ public static class GamePlay_Scene
             vehicles.vehicleModels[i] = Make("Vehicle_Model_" + i, car.transform);
         }
         characters.current_Ch_Item = cells[characters.DEFAULT_CHAR_INDEX];
+        SceneData.Fill(characters);
+        Nest(characters.character_RD.transform, characters.select_Btn.transform, characters.req_Video_Btn.transform, characters.req_Coin_Btn.transform, characters.req_Level_Btn.transform);
+        Nest(characters.req_Video_Btn.transform, characters.req_Video_lbl.transform);
+        Nest(characters.req_Coin_Btn.transform, characters.req_Coin_lbl.transform);
+        Nest(characters.req_Level_Btn.transform, characters.req_Level_lbl.transform);
         characters.character_RD.gameObject.SetActive(false);
         shopWindow.gameObject.SetActive(false);
 
         Gift_Manager gifts = Add<Gift_Manager>("Gift_Manager");
+        // The gift button closes itself once claimed.
+        gifts.rd_GiftButton = Add<RD_Events>("gift_Button", gifts.transform);
+        gifts.gift_Button = gifts.rd_GiftButton.gameObject;
         SceneData.Fill(gifts);
-        Nest(gifts.gift_Button.transform, gifts.rd_GiftButton.transform, gifts.gift_Number.transform);
+        Nest(gifts.gift_Button.transform, gifts.gift_Number.transform);
         int[] giftHours = { 24, 48, 72 };
         gifts.retention_gift = new Gift_Manager.RETENTION_GIFT[giftHours.Length];
         int giftCounter = 0;

@@ -8,7 +8,7 @@ using UnityEngine;
 public static class EncryptedPlayerPrefs
 {
     // The app's fixed secret; the AES key is its SHA-256.
-    const string AppSecret = "FlipRush.EncryptedPlayerPrefs.v1";
+    const string AppSecret = "racinggame.EncryptedPlayerPrefs.v1";
     static readonly byte[] aesKey = SHA256.HashData(Encoding.UTF8.GetBytes(AppSecret));
 
     public static void SetInt(string key, int value) { Write(key, value.ToString(CultureInfo.InvariantCulture)); }

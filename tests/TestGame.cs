@@ -30,6 +30,7 @@ public static class TestGame
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Folder);
         Environment.SetEnvironmentVariable("ADS_NO_FILL", null);
         Environment.SetEnvironmentVariable("FIREBASE_REMOTE_CONFIG", null);
+        Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", null);
         Restart(before);
     }
 

@@ -28,7 +28,7 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
         // The bundle id of the player settings (the one the game's store links name).
-        public static string identifier { get { return "com.LorvoRix.FlipRush"; } }
+        public static string identifier { get { return "com.example.racinggame"; } }
 
         // Reachable unless env UNITY_INTERNET_REACHABILITY is "none".
         public static NetworkReachability internetReachability
