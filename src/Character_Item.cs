@@ -40,6 +40,15 @@ public class Character_Item : MonoBehaviour
         Index = int.Parse(Regex.Match(gameObject.name, "[0-9]+").Value);
     }
 
+    /// <summary>
+    /// A tap on the cell previews its vehicle: the window's buttons follow its unlock rule.
+    /// </summary>
+    public void Preview_Click()
+    {
+        Characters_cls.currentSelected = Index;
+        Characters_cls.instance.Update_GUI();
+    }
+
     public void Write_Data()
     {
         PlayerPrefs.SetInt("watchedVideoAmount" + Index.ToString(), watchedVideoAmount);

@@ -3,11 +3,9 @@ using Xunit;
 
 public class VehicleTests
 {
-    // The shop's cell click sets the previewed vehicle; nothing in the scripts does it, so the test does.
     static void Preview(int index)
     {
-        Characters_cls.currentSelected = index;
-        Characters_cls.instance.Update_GUI();
+        TestGame.Find<Character_Item>("Character_" + index).Preview_Click();
     }
 
     [Fact]
