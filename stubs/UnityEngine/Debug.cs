@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine(Text(message)); }
 
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + Text(message)); }
 

@@ -90,13 +90,5 @@ namespace UnityEngine
         {
             if ((object)routine != null) routine.done = true;
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Player.coroutines)
-            {
-                if (ReferenceEquals(co.owner, this)) co.done = true;
-            }
-        }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
             set { objName = value; }
         }
 
-        public int GetInstanceID() { return id; }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 

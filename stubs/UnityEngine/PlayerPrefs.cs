@@ -123,15 +123,6 @@ namespace UnityEngine
             return values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Sync();
-            if (values.Remove(key))
-            {
-                Write();
-            }
-        }
-
         public static void DeleteAll()
         {
             Sync();

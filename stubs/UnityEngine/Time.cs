@@ -9,7 +9,6 @@ namespace UnityEngine
         public static float time { get { return (float)timeExact; } }
         public static float deltaTime { get; internal set; } = FrameSeconds;
         public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float unscaledDeltaTime { get { return FrameSeconds; } }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; internal set; }

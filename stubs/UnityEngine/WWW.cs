@@ -10,7 +10,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get { return true; } }
 
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
