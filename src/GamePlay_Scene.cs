@@ -70,6 +70,11 @@ public static class GamePlay_Scene
 
         Name_Manager names = Add<Name_Manager>("Name_Manager");
         names.txt_Global_Names = new TextAsset(File.ReadAllText(Path.Combine(Application.dataPath, "Names.txt")));
+        // The car's name label sits on a tag that Name_Manager raises; both car labels follow the mode.
+        SceneData.Fill(car);
+        car.infoPlayer.lbl_PlayerName.transform.SetParent(Make("NameTag", car.transform).transform, false);
+        names.ingame_playerName = car.infoPlayer.lbl_PlayerName.gameObject;
+        names.ingame_playerRank = car.infoPlayer.lbl_PlayerRank_ugui;
         SceneData.Fill(names);
 
         XML_CONSTANTS.CONSTATNS.CHARACTERS[] rules = xml.VARIABLE.characters;

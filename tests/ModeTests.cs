@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class ModeTests
@@ -22,12 +23,19 @@ public class ModeTests
         Assert.False(mode.spr_SoloActive.activeSelf);
         Assert.False(Doozy_Manager.instance.mainMenu.lbl_score.gameObject.activeSelf);
         Assert.Equal(8, Path_Manager.NUMBER_OF_LANES);
+        Text carName = Car.instance.infoPlayer.lbl_PlayerName;
+        Assert.False(carName.gameObject.activeSelf);
+        Assert.True(Car.instance.infoPlayer.lbl_PlayerRank_ugui.gameObject.activeSelf);
+        Assert.Equal(1.25f, carName.transform.parent.localPosition.y, 3);
+        Assert.Equal(0f, Car.instance.transform.localPosition.y);
 
         mode.Mode_Toggle_Click();
         Player.Run(1f);
         Assert.Equal(Game_Manager._GAMEMODE.SINGLE_PLAYER, Game_Manager.instance.mode_game);
         Assert.True(Doozy_Manager.instance.mainMenu.lbl_score.gameObject.activeSelf);
         Assert.Equal(1, Path_Manager.NUMBER_OF_LANES);
+        Assert.False(carName.gameObject.activeSelf);
+        Assert.False(Car.instance.infoPlayer.lbl_PlayerRank_ugui.gameObject.activeSelf);
         mode.Mode_Toggle_Click();
         Player.Run(1f);
         Assert.Equal(500f, Inventory_Manager.coinCount);

@@ -24,6 +24,7 @@ public class RaceStartTests
         Player.Run(0.3f);
         Assert.Equal("Connecting...", timer.lbl_statusMessage.text);
         Assert.Equal(0, RivalsShown());
+        Assert.True(Car.instance.infoPlayer.lbl_PlayerName.gameObject.activeSelf);
 
         Player.Run(2.2f);
         Assert.Equal("Searching...", timer.lbl_statusMessage.text);

@@ -122,6 +122,7 @@ public class RunEndTests
         earn.COINEARN_collect_Click();
         Player.Run(1.2f);
         Assert.False(earn.rd_Placement_Window.gameObject.activeSelf);
+        Assert.False(Car.instance.infoPlayer.lbl_PlayerName.gameObject.activeSelf);
         StartHeld();
         playerInfo rival = AI_Manager.instance._AI_cars[0].infoPlayer;
         rival.statusGame = playerInfo.GAME_STATUS.LEVEL_FINISH;
