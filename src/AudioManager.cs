@@ -133,8 +133,10 @@ public class AudioManager : MonoBehaviour
 
     public void SoundChange()
     {
-        // Disabling the sources stops playback altogether rather than setting volume to zero.
-        isSound = soundToggle.isOn;
+        // Disabling the sources stops playback altogether rather than setting volume to zero. With
+        // no toggle in the scene the saved setting is applied.
+        if (soundToggle != null)
+            isSound = soundToggle.isOn;
         if (isSound)
         {
             effect_AudioSource.enabled = true;
@@ -158,7 +160,8 @@ public class AudioManager : MonoBehaviour
     public void MusicChange()
     {
         // isOn means muted, matching Set_UI_Items.
-        isMusic = !musicToggle.isOn;
+        if (musicToggle != null)
+            isMusic = !musicToggle.isOn;
         if (isMusic)
         {
             Background_AudioSource.volume = BackGroundVolume;

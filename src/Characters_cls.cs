@@ -71,6 +71,13 @@ public class Characters_cls : MonoBehaviour
 
         currentSelected = ScurrentSelected;
     }
+
+    void OnDestroy()
+    {
+        XML_CONSTANTS.on_XML_Loaded -= on_XML_Update;
+        Custom_Advertisment.a_onRewardVideoComplete -= Sucessfull_video;
+    }
+
     void on_XML_Update()
     {
         for (int i = 0; i < character_Count; i++)
@@ -92,10 +99,11 @@ public class Characters_cls : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds to the current total without resetting it first.
+    /// Counts the unlocked vehicles afresh, so a reloaded scene does not add them twice.
     /// </summary>
     public void GetTotalUnlockedCar()
     {
+        totalUnlockedCar = 0;
         for (int i = 0; i < character_Count; i++)
         {
             if (ScS[i] == 1)

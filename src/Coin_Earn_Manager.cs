@@ -65,6 +65,12 @@ public class Coin_Earn_Manager : MonoBehaviour
         rd_pivot_Window.gameObject.SetActive(false);
     }
 
+    void OnDestroy()
+    {
+        Custom_Advertisment.a_onRewardVideoComplete -= Sucessfull_video;
+        Custom_Advertisment.a_onRewardVideoInComplete -= UnSuccessfull_video;
+    }
+
     void Start()
     {
         RefreshPosition();

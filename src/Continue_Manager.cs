@@ -35,6 +35,12 @@ public class Continue_Manager : MonoBehaviour
         Custom_Advertisment.a_onRewardVideoInComplete += UnSuccessfull_video;
     }
 
+    void OnDestroy()
+    {
+        Custom_Advertisment.a_onRewardVideoComplete -= Sucessfull_video;
+        Custom_Advertisment.a_onRewardVideoInComplete -= UnSuccessfull_video;
+    }
+
     /// <summary>
     /// Grants the free revive only while none has been used; it never clears isFreeRevive, which
     /// ContinueButton_Click does.
@@ -104,8 +110,8 @@ public class Continue_Manager : MonoBehaviour
             return;
         }
         isContinuePressed = true;
-        // Pausing stops the drain so its completion cannot cancel a revive in progress.
-        sliderDT.Pause();
+        // Killing stops the drain so its completion cannot cancel a revive in progress.
+        sliderDT.Kill();
         if (isFreeRevive)
         {
             isFreeRevive = false;
@@ -154,7 +160,7 @@ public class Continue_Manager : MonoBehaviour
     public void Cancel_Click()
     {
         isCancelPressed = true;
-        sliderDT.Pause();
+        sliderDT.Kill();
         continueSetup.window.CustomDisable();
         Car.instance.Continue_Un_Successfull();
     }

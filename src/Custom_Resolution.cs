@@ -3,8 +3,8 @@ using UnityEngine;
 public class Custom_Resolution : MonoBehaviour
 {
 	public static Custom_Resolution instance;
-	int ScreenWidth;
-	int ScreenHeight;
+	static int ScreenWidth;
+	static int ScreenHeight;
 	public static int HD_Status;
 	public GameObject checkMark;
 	public GameObject setting_Review_Btn;
@@ -15,10 +15,13 @@ public class Custom_Resolution : MonoBehaviour
 
 		RDGlobal.CustomActive(setting_Resolution_Btn, true);
 		RDGlobal.CustomActive(setting_Review_Btn, false);
-		// The native size is captured once as the baseline. SD divides it, and HD restores it, so
-		// repeated toggles never shrink it twice.
-		ScreenWidth = Screen.width;
-		ScreenHeight = Screen.height;
+		// The native size is captured once, by the first load, as the baseline. SD divides it, and
+		// HD restores it, so neither repeated toggles nor a scene reload shrink it twice.
+		if (ScreenWidth == 0)
+		{
+			ScreenWidth = Screen.width;
+			ScreenHeight = Screen.height;
+		}
 		ReadData();
 		UpdateGUI(true);
 	}

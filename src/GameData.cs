@@ -34,6 +34,8 @@ public class GameData : MonoBehaviour
 
         www = new WWW(Custom_ID.SettingPath_Android);
 		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
+			yield break;
 		path = System.IO.Path.Combine(Application.persistentDataPath, "Settings.txt");
 		// Replaces any earlier saved copy.
 		File.WriteAllBytes(path, www.bytes);
@@ -50,6 +52,7 @@ public class GameData : MonoBehaviour
 			ADMethod = int.Parse(reader.ReadLine());
 		}
 		}
+		reader.Close();
 
 		Write_Achievement_Data();
 

@@ -137,8 +137,8 @@ public class Game_Manager : MonoBehaviour {
 
     public void BannerLoadDealyed()
     {
-        StopCoroutine(BannerLoad());
-        StartCoroutine(BannerLoad());
+        StopCoroutine("BannerLoad");
+        StartCoroutine("BannerLoad");
     }
     /// <summary>
     /// Loads the bottom banner after an eight-second delay.
@@ -292,6 +292,7 @@ public class Game_Manager : MonoBehaviour {
             if (Doozy_Manager.instance._coinBeziers.shopScreenBezier.gameObject.activeInHierarchy)
                 Doozy_Manager.instance._coinBeziers.shopScreenBezier.Respwan();
 
+            Popup_Inapp_Manager.instance.PurchaseSuccessfull();
             //----AF EVENTS----//
             Custom_AppFlyer.instance.Log_Event("buy_199_coins_a", null);
             Custom_FB.instance.Log_Event("buy_199_coins_a");

@@ -32,6 +32,7 @@ public class HoverBoards : MonoBehaviour
         {
             // Resets to the rest scale first so the bounce always starts from 0.46, whatever tween
             // was running.
+            objects[i].DOKill();
             objects[i].transform.localScale = new Vector3(0.46f, 0.46f, 0.46f);
             objects[i].DOScaleZ(0.32f, 0.2f).SetEase(Ease.InOutBounce).SetLoops(2, LoopType.Yoyo);
         }

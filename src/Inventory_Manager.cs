@@ -43,6 +43,11 @@ public class Inventory_Manager : MonoBehaviour
         XML_CONSTANTS.on_XML_Loaded += on_XML_Update;
     }
 
+    void OnDestroy()
+    {
+        XML_CONSTANTS.on_XML_Loaded -= on_XML_Update;
+    }
+
     void on_XML_Update()
 	{
         for (int i = 0; i < INVENTORY_ITMES.Length; i++)
@@ -206,8 +211,8 @@ public class Inventory_Manager : MonoBehaviour
             return;
         }
 
-        // A change made while a shop tween runs is not animated; the labels catch up only when the
-        // running tween completes with the final coinCount.
+        // A change made while a shop tween runs is not animated; the labels and the display value
+        // catch up only when the running tween completes with the final coinCount.
         if (_coinUpdateTween_shop == null || !_coinUpdateTween_shop.IsPlaying())
         {
             _coinUpdateTween_shop = DOTween.To(x => dispaly_coinCount = x, dispaly_coinCount, Mathf.Max(dispaly_coinCount + amount, 0), 0.5f)
@@ -219,6 +224,7 @@ public class Inventory_Manager : MonoBehaviour
                         Doozy_Manager.instance.mainMenu.lbl_coinCount.text = "<sprite=0>" + RDGlobal.FormatNumber(dispaly_coinCount);
                     }).OnComplete(() =>
                     {
+                        dispaly_coinCount = coinCount;
                         Doozy_Manager.instance.mainMenu.lbl_coinCount_shop_Sreen.text = "<sprite=0>" + RDGlobal.FormatNumber(coinCount);
                         Doozy_Manager.instance.mainMenu.lbl_coinCount_Ch_Sreen.text = "<sprite=0>" + RDGlobal.FormatNumber(coinCount);
                         Doozy_Manager.instance.mainMenu.lbl_coinCount.text = "<sprite=0>" + RDGlobal.FormatNumber(coinCount);

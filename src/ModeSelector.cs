@@ -219,9 +219,10 @@ public class ModeSelector : MonoBehaviour
         }
 
         // Turned off so the value just read from iCloud is stored locally without being written
-        // back; it stays off for later writes too.
+        // back; later writes go to iCloud again.
         isCloudWrite = false;
         WriteData();
+        isCloudWrite = true;
 
         SetLock_GUI();
         Update_Mode_GUI();

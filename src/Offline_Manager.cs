@@ -38,9 +38,15 @@ public class Offline_Manager : MonoBehaviour
         instance = this;
         window.gameObject.SetActive(false);
 
-        // Handlers are added and never removed, so a second instance would be subscribed again.
+        // Handlers are removed again in OnDestroy, so a reloaded scene holds one subscription.
         Custom_Advertisment.a_onRewardVideoComplete += Sucessfull_video;
         Custom_Advertisment.a_onRewardVideoInComplete += UnSuccessfull_video;
+    }
+
+    void OnDestroy()
+    {
+        Custom_Advertisment.a_onRewardVideoComplete -= Sucessfull_video;
+        Custom_Advertisment.a_onRewardVideoInComplete -= UnSuccessfull_video;
     }
 
 

@@ -77,6 +77,7 @@ public class XML_CONSTANTS : MonoBehaviour
             {
 
                 Update_Local_Variables();
+                Invoke("XmlUpdate", 0.02f);
             }
 
         }
@@ -281,6 +282,7 @@ public class XML_CONSTANTS : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             Debug.Log("null error server");
+            www.Dispose();
             yield break;
         }
 
@@ -295,11 +297,15 @@ public class XML_CONSTANTS : MonoBehaviour
         }
 
         Debug.Log("Loaded From Server ");
-        File.WriteAllBytes(persistantPath, www.bytes);
+        // Read back from a file of its own first, so a body that does not deserialize leaves the
+        // cached copy as it was.
+        string downloadPath = persistantPath + ".download";
+        File.WriteAllBytes(downloadPath, www.bytes);
 
         try
         {
-            CONSTATNS cONSTAT_NEW = XMLOp.Deserialize<CONSTATNS>(persistantPath);
+            CONSTATNS cONSTAT_NEW = XMLOp.Deserialize<CONSTATNS>(downloadPath);
+            File.Copy(downloadPath, persistantPath, true);
             VARIABLE = cONSTAT_NEW;
             PlayerPrefs.SetInt("lastCheckedVerion", lastCheckedVerion);
             XmlUpdate();

@@ -67,20 +67,19 @@ public class camFollow : MonoBehaviour
         {
             if (XFollow)
             {
-                // Local mode subtracts the player's world position from the camera's local
-                // position, so it only lines up when the camera's parent has no transform of its
-                // own.
-                Xdiff = transform.localPosition.x - Player.transform.position.x;
+                // Local mode keeps the offset between the two local positions, as LateUpdate
+                // applies it.
+                Xdiff = transform.localPosition.x - Player.transform.localPosition.x;
                 PrevX = localTranform.localPosition.x;
             }
             if (YFollow)
             {
-                Ydiff = transform.localPosition.y - Player.transform.position.y;
+                Ydiff = transform.localPosition.y - Player.transform.localPosition.y;
                 PrevY = localTranform.localPosition.y;
             }
             if (ZFollow)
             {
-                Zdiff = transform.localPosition.z - Player.transform.position.z;
+                Zdiff = transform.localPosition.z - Player.transform.localPosition.z;
                 PrevZ = localTranform.localPosition.z;
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RunEndTests
@@ -89,6 +90,26 @@ public class RunEndTests
         Assert.Equal("100", Doozy_Manager.instance.mainMenu.lbl_fuelAmount.text);
         Assert.True(GameData.isStarted);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalContinueCounter", 0));
+    }
+
+    [Fact]
+    public void SceneReload_RewardVideosReachOnlyTheNewWindows()
+    {
+        TestGame.Launch(() => { PlayerPrefs.SetInt("modeSelect", 1); PlayerPrefs.SetInt("TotalContinueCounter", 1); PlayerPrefs.SetInt("TotalEarnCounter", 1); });
+        SceneManager.LoadScene("GamePlay");
+        Player.Run(1f);
+        StartHeld();
+        Player.Run(10.2f);
+        Environment.SetEnvironmentVariable("ADS_NO_FILL", "1");
+        Continue_Manager.instance.ContinueButton_Click();
+        Coin_Earn_Manager earn = Coin_Earn_Manager.instance;
+        Assert.True(earn.window.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("LeveTryCount", 0));
+
+        Environment.SetEnvironmentVariable("ADS_NO_FILL", null);
+        float coins = Inventory_Manager.coinCount;
+        earn.COINEARN_Double_Collect_Click();
+        Assert.Equal(coins + 2f * earn.amount, Inventory_Manager.coinCount);
     }
 
     [Fact]

@@ -46,6 +46,31 @@ public class SceneryTests
     }
 
     [Fact]
+    public void CameraFollow_LocalModeKeepsItsOffsetUnderAnOffsetParent()
+    {
+        Player.Reset();
+        GameObject world = new GameObject("World");
+        world.transform.position = new Vector3(100, 50, 0);
+        Transform car = new GameObject("Car").transform;
+        car.SetParent(world.transform, false);
+        GameObject cam = new GameObject("Camera");
+        cam.SetActive(false);
+        cam.transform.SetParent(world.transform, false);
+        cam.transform.localPosition = new Vector3(-10, 5, -20);
+        camFollow follow = cam.AddComponent<camFollow>();
+        follow.isLocal = true;
+        follow.Player = car;
+        follow.XFollow = true;
+        follow.YFollow = true;
+        cam.SetActive(true);
+
+        car.localPosition = new Vector3(30, 0, 0);
+        Player.Run(5f);
+        Assert.Equal(20f, cam.transform.localPosition.x, 0.1f);
+        Assert.Equal(5f, cam.transform.localPosition.y, 0.1f);
+    }
+
+    [Fact]
     public void HoverBoards_BounceBlocksSqueezesUntilItEnds()
     {
         TestGame.Launch();

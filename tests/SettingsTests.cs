@@ -1,4 +1,6 @@
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class SettingsTests
@@ -24,6 +26,13 @@ public class SettingsTests
 
         audio.musicToggle.isOn = false;
         Assert.Equal(1f, audio.Background_AudioSource.volume);
+
+        // A scene that leaves the toggles unassigned applies the saved settings.
+        audio.soundToggle = null;
+        audio.musicToggle = null;
+        typeof(AudioManager).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(audio, null);
+        Assert.False(audio.effect_AudioSource.enabled);
+        Assert.Equal(1f, audio.Background_AudioSource.volume);
     }
 
     [Fact]
@@ -47,7 +56,12 @@ public class SettingsTests
         Assert.Equal(1280, Screen.height);
         Assert.True(resolution.checkMark.activeSelf);
 
-        resolution.HD_Click();
+        // A reloaded scene measures from the native size, not the reduced one.
+        SceneManager.LoadScene("GamePlay");
+        Player.Run(0.1f);
+        Assert.Equal(720, Screen.width);
+        Custom_Resolution.instance.HD_Click();
+        Assert.Equal(1080, Screen.width);
         TestGame.Restart();
         Assert.Equal(1, PlayerPrefs.GetInt("HD_Status", 0));
         Assert.False(Custom_Resolution.instance.checkMark.activeSelf);

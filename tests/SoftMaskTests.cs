@@ -31,7 +31,7 @@ public class SoftMaskTests
         SceneManager.Register("SoftMask", Host.SoftMaskScene.Load);
         SceneManager.LoadScene("SoftMask");
         Player.Frame();
-        Assert.Equal(160f, Find<Camera>("Camera").fieldOfView, 2);
+        Assert.Equal(121.28f, Find<Camera>("Camera").fieldOfView, 2);
 
         ItemsGenerator generator = Find<ItemsGenerator>("ItemsGenerator");
         generator.Generate();

@@ -1,4 +1,6 @@
 // Stand-in for Unity's Object: the base of everything the engine owns; a destroyed object compares equal to null.
+using System.Reflection;
+
 namespace UnityEngine
 {
     public class Object
@@ -71,7 +73,7 @@ namespace UnityEngine
             {
                 if (comp is Transform) return; // a transform goes only with its GameObject
                 comp.gameObject.components.Remove(comp);
-                comp.destroyed = true;
+                Release(comp);
             }
             else
             {
@@ -82,8 +84,16 @@ namespace UnityEngine
         static void MarkDestroyed(GameObject go)
         {
             go.destroyed = true;
-            foreach (Component c in go.components) c.destroyed = true;
+            foreach (Component c in go.components) Release(c);
             foreach (Transform child in go.transform.children) MarkDestroyed(child.gameObject);
+        }
+
+        // Like Unity, a behaviour that has woken gets OnDestroy as it goes.
+        static void Release(Component c)
+        {
+            c.destroyed = true;
+            MethodInfo onDestroy = c.awoken && c is MonoBehaviour ? Player.FindMethod(c.GetType(), "OnDestroy", 0) : null;
+            if (onDestroy != null) Player.Call(c, onDestroy, null);
         }
     }
 }

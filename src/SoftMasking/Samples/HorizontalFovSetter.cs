@@ -16,7 +16,7 @@ namespace SoftMasking.Samples
 
         public void Update()
         {
-            _camera.fieldOfView = horizontalFov / _camera.aspect;
+            _camera.fieldOfView = 2f * Mathf.Atan(Mathf.Tan(horizontalFov * Mathf.Deg2Rad / 2f) / _camera.aspect) * Mathf.Rad2Deg;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace SoftMasking.Samples
         {
             DestroyChildren();
             
-            int colorIndex = Random.Range(0, colors.Length - 1);
+            int colorIndex = Random.Range(0, colors.Length);
             for (int i = 0; i < count; i++)
             {
                 Item item = Instantiate(itemPrefab);
