@@ -76,8 +76,8 @@ public class AI_Manager : MonoBehaviour
     {
         // With 7 cars v is 4, so AI_Pos_Randomness is drawn from 3 or 4; the upper bound of the
         // int Random.Range is exclusive.
-        float v = Mathf.CeilToInt((instance._AI_cars.Length+1) / 2f);
-        AI_Pos_Randomness = Random.Range((int)(v - 1), (int)(v+1));
+        int v = Mathf.CeilToInt((instance._AI_cars.Length+1) / 2f);
+        AI_Pos_Randomness = Random.Range(v - 1, v + 1);
         Car_AI.placementCounter = 0;
         // Placement counter and offset are static and shared by every Car_AI, so they are reset
         // here before each car places itself.

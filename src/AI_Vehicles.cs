@@ -36,26 +36,26 @@ public class AI_Vehicles : MonoBehaviour
             int mixedOutput = Random.Range(0, 2);
             if(mixedOutput == 1)
             {
-                aiVehicleIndex = Random.Range((int)36, (int)38);
+                aiVehicleIndex = Random.Range(36, 38);
                 ai_Char_Type = Character_Item.CHARTYPE.PERSON;
                 
             }
             else
             {
-                aiVehicleIndex = Random.Range((int)0, (int)36);
+                aiVehicleIndex = Random.Range(0, 36);
                 ai_Char_Type = Character_Item.CHARTYPE.CAR;
             }
             vehicles[aiVehicleIndex].SetActive(true);
         }
         else  if (Characters_cls.instance.current_Ch_Item.char_type == Character_Item.CHARTYPE.PERSON)
         {
-            aiVehicleIndex = Random.Range((int)36, (int)38);
+            aiVehicleIndex = Random.Range(36, 38);
             vehicles[aiVehicleIndex].SetActive(true);
             ai_Char_Type = Character_Item.CHARTYPE.PERSON;
         }
         else
         {
-            aiVehicleIndex = Random.Range((int)0, (int)36);
+            aiVehicleIndex = Random.Range(0, 36);
             vehicles[aiVehicleIndex].SetActive(true);
             ai_Char_Type = Character_Item.CHARTYPE.CAR;
         }

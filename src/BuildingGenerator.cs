@@ -50,7 +50,6 @@ public class BuildingGenerator : MonoBehaviour
 
     public void ResetBuilding()
     {
-        randomBuildingList = new List<int>();
         // This list is not used for placement; blocks are reused in array order.
         randomBuildingList = RDGlobal.GenerateRandom(blockParent.Length - 1, blockParent.Length);
         curretnBuildingCount = 0;
@@ -83,11 +82,10 @@ public class BuildingGenerator : MonoBehaviour
 
     public void Place_Building()
     {
-        var j = buildingIndex;
         // Each block sits one block length, ROW_COUNT * WIDTH, beyond the one before; with 10 rows
         // of width 10 that is 100 units.
-        blockParent[j].transform.localPosition = startBlockPos + new Vector3(ROW_COUNT * WIDTH * curretnBuildingCount, 0, 0);
-        blockParent[j].gameObject.SetActive(true);
+        blockParent[buildingIndex].transform.localPosition = startBlockPos + new Vector3(ROW_COUNT * WIDTH * curretnBuildingCount, 0, 0);
+        blockParent[buildingIndex].gameObject.SetActive(true);
 
         curretnBuildingCount++;
 

@@ -225,11 +225,7 @@ public class Characters_cls : MonoBehaviour
 
     public bool isUnlockAvailable()
     {
-        bool available = false;
-
-
-
-        return available;
+        return false;
     }
     void Scroll_Update()
     {

@@ -208,7 +208,7 @@ public class Game_Manager : MonoBehaviour {
             Doozy_Manager.instance.shop.btn_Epic_Hat_DT.DOKill();
             Doozy_Manager.instance.shop.btn_Epic_Shine_Particle.SetActive(false);
 
-            glowTween temp = Doozy_Manager.instance.shop.btn_Epic_CGroup.GetComponentInChildren<glowTween>(); ;
+            glowTween temp = Doozy_Manager.instance.shop.btn_Epic_CGroup.GetComponentInChildren<glowTween>();
             if (temp != null) temp.gameObject.SetActive(false);
 
         }
@@ -251,7 +251,6 @@ public class Game_Manager : MonoBehaviour {
     public void OnInAppSuccessfull(Custom_Unity_Purchase.PROUDCT_NAME prdouctName) {
 
         List<int> tempList = new List<int>();
-        tempList.Clear();
 
         // The coin products below have no ownership guard, so every call adds coins again. Only
         // COIN_9K and the one-time packs set a saved flag.

@@ -137,7 +137,7 @@ public class Gift_Manager : MonoBehaviour {
                 continue;
             }
 
-            notificationMessage = retention_gift[i].notificatonMessage + " " + forntChar.ToString()+ backChar.ToString()+giftChar.ToString();
+            notificationMessage = retention_gift[i].notificatonMessage + " " + forntChar + backChar + giftChar;
 
                     TimeSpan timeDifference = DateTime.Now - appInstallTime;
 

@@ -82,8 +82,6 @@ public class Item : MonoBehaviour
 
     private void CalculateData()
     {
-        float _cosntantMultiplier = 1;
-
         // Cost = STARTING_COST * (1 + PRICE_MULTIPLIER*(level-1))^PRICE_POWER_FACTOR; with cost
         // 50, multiplier 0.2, power 2, level 6 gives 50*2^2 = 200. ITEM_ID indexes the upgrades
         // table directly.
@@ -106,7 +104,7 @@ public class Item : MonoBehaviour
             
             CustomHaptic.instance.Trigger_Medium();
 
-            Inventory_Manager.instance.CoinUpdate(-(float)currentCost);
+            Inventory_Manager.instance.CoinUpdate(-currentCost);
             totalUpgradeCounter++;
 
             if (totalUpgradeCounter == 3)

@@ -173,15 +173,13 @@ public class Offline_Manager : MonoBehaviour
 
     public double Get_Second_Difference()
     {
-        double seconds;
         DateTime currentDateTime = DateTime.Now;
         DateTime oldDateTime;
         // With no stored time the default is now, giving a difference near zero.
         long temp = Convert.ToInt64(PlayerPrefs.GetString("offlineCurrentTime", DateTime.Now.ToBinary().ToString()));
         oldDateTime = DateTime.FromBinary(temp);
         TimeSpan difference = currentDateTime.Subtract(oldDateTime);
-        seconds = difference.TotalSeconds;
-        return seconds;
+        return difference.TotalSeconds;
     }
 
     void Calculate_Offline_Value()
@@ -192,9 +190,7 @@ public class Offline_Manager : MonoBehaviour
         if (totalHours > 72)
             totalHours = 72;
 
-        float rate = XML_CONSTANTS.instance.VARIABLE.local_coin_factor * totalHours *  XML_CONSTANTS.instance.VARIABLE.OFFLINE_FACTOR;
-
-        amount = rate;
+        amount = XML_CONSTANTS.instance.VARIABLE.local_coin_factor * totalHours *  XML_CONSTANTS.instance.VARIABLE.OFFLINE_FACTOR;
     }
 
     void Save_Current_Time()

@@ -69,8 +69,7 @@ public class XML_CONSTANTS : MonoBehaviour
         {
             try
             {
-                CONSTATNS cONSTAT_NEW = XMLOp.Deserialize<CONSTATNS>(persistantPath);
-                VARIABLE = cONSTAT_NEW;
+                VARIABLE = XMLOp.Deserialize<CONSTATNS>(persistantPath);
                 XmlUpdate();
             }
             catch (Exception)

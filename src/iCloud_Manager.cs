@@ -46,21 +46,16 @@ public class iCloud_Manager : MonoBehaviour
     /// </summary>
     public int ReadCharacterKey(string keyname)
     {
-        int keyvalue = 0;
-        return keyvalue;
+        return 0;
     }
 
     public float ReadKey_Float(string keyname)
     {
-        float keyvalue = 0;
-
-        return keyvalue;
+        return 0;
     }
 
     public int ReadKey_Integer(string keyname)
     {
-        int keyvalue = 0;
-
-        return keyvalue;
+        return 0;
     }
 }
