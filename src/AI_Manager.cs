@@ -196,7 +196,7 @@ public class AI_Manager : MonoBehaviour
 
         for (int i = 0; i < _AI_cars.Length; i++)
         {
-            int counter = randomIndexList[i];
+            int carIndex = randomIndexList[i];
 
 
             // Caps the try count at 5, so easing stops at 0.15 below the base speed.
@@ -211,20 +211,20 @@ public class AI_Manager : MonoBehaviour
             {
                 // Speed drops 0.04 per shuffled slot and 0.03 per failed try. Slot 0 with no tries
                 // gives 1.12 (1.08 in the first three levels); slot 6 with 5 tries gives 0.73.
-                _AI_cars[counter].force_amount = 1f - ((i - 3) * 0.04f) - (LeveTryCount * 0.03f) - 0.04f;
+                _AI_cars[carIndex].force_amount = 1f - ((i - 3) * 0.04f) - (LeveTryCount * 0.03f) - 0.04f;
             }
             else
             {
-                _AI_cars[counter].force_amount = 1f - ((i - 3) * 0.04f) - (LeveTryCount * 0.03f);
+                _AI_cars[carIndex].force_amount = 1f - ((i - 3) * 0.04f) - (LeveTryCount * 0.03f);
             }
 
             if (i <= 1)
             {
                 // The first two shuffled slots get a further 3% boost.
-                _AI_cars[counter].force_amount *= 1.03f;
+                _AI_cars[carIndex].force_amount *= 1.03f;
             }
 
-            _AI_cars[counter].StartGame();
+            _AI_cars[carIndex].StartGame();
         }
         
     }

@@ -4,15 +4,15 @@ using UnityEngine;
 public class BoostPad : MonoBehaviour
 {
 	/// <summary>
-	/// Set by BoostPad_Parent; RePosition_Offset writes it to local z, not x.
+	/// The pad's lane offset, set by BoostPad_Parent.
 	/// </summary>
 	[HideInInspector]
-	public float xOffSet;
+	public float zOffSet;
 	public void RePosition_Offset()
 	{
 
 		Vector3 temp = transform.localPosition;
-		temp.z = xOffSet;
+		temp.z = zOffSet;
 		transform.localPosition = temp;
 	}
 

@@ -20,10 +20,10 @@ public class BoostPad_Parent : MonoBehaviour {
 			// -1, 1, 2, 3 offsets.
 			if (i > 1) 
 			{
-				boostpads [i].xOffSet = (i - 1) * Path_Manager.AI_PATH_OFFSET;
+				boostpads [i].zOffSet = (i - 1) * Path_Manager.AI_PATH_OFFSET;
 			} else 
 			{
-				boostpads [i].xOffSet = -i * Path_Manager.AI_PATH_OFFSET;
+				boostpads [i].zOffSet = -i * Path_Manager.AI_PATH_OFFSET;
 			}
 			boostpads [i].gameObject.name = "BoostPad_" + i.ToString ();
 

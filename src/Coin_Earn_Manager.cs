@@ -207,10 +207,10 @@ public class Coin_Earn_Manager : MonoBehaviour
             {
                 for (int i = 0; i < AI_Manager.instance.playersInfo.Count; i++)
                 {
-                    int maximumStringLength = AI_Manager.instance.playersInfo[i].player_Name.Length;
+                    int nameLength = AI_Manager.instance.playersInfo[i].player_Name.Length;
                     // Names are cut to at most 12 characters; Mathf.Min keeps shorter names from
                     // throwing in Substring.
-                    lbl_ranks[i].text = (i + 1).ToString() + ". " + AI_Manager.instance.playersInfo[i].player_Name.Substring(0, Mathf.Min(12, maximumStringLength));
+                    lbl_ranks[i].text = (i + 1).ToString() + ". " + AI_Manager.instance.playersInfo[i].player_Name.Substring(0, Mathf.Min(12, nameLength));
                     lbl_ranks[i].color = c1;
                     // The local player's row gets the lighter colour c2 so it stands out from the
                     // grey AI rows.

@@ -55,7 +55,7 @@ public class Continue_Manager : MonoBehaviour
     /// <summary>
     /// True when a free revive is pending, otherwise true only when a rewarded video can be shown.
     /// </summary>
-    public bool isContinueAvailable(bool requriedBool)
+    public bool isContinueAvailable(bool requestIfMissing)
     {
         if (isFreeRevive)
         {
@@ -63,7 +63,7 @@ public class Continue_Manager : MonoBehaviour
         }
         else
         {
-            if (Custom_Advertisment.instance.isRewardVideoAvailable(requriedBool))
+            if (Custom_Advertisment.instance.isRewardVideoAvailable(requestIfMissing))
             {
                 return true;
             }

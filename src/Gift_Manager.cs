@@ -146,11 +146,11 @@ public class Gift_Manager : MonoBehaviour {
 
                     // Seconds left until the gift unlocks. For example, hours = 24 with one hour
                     // already elapsed gives 86400 - 3600 = 82800.
-                    long appIsntalledForSecond =(long)((retention_gift[i].hours * 3600) - totalSeconds);
+                    long secondsUntilGift =(long)((retention_gift[i].hours * 3600) - totalSeconds);
                   
 
                     // A gift already unlocked gets no notification.
-                    if (appIsntalledForSecond < 0)
+                    if (secondsUntilGift < 0)
                     {
                         continue;
                     }
@@ -162,7 +162,7 @@ public class Gift_Manager : MonoBehaviour {
 
 
             // The delay is passed in milliseconds, so 82800 s becomes 82800000.
-            LocalNotification.SendNotification(i, (appIsntalledForSecond * 1000), "Flip Rush", notificationMessage, new Color32(87, 227, 255, 255), true, true, true, string.Empty, null, "default", new LocalNotification.Action[0]);
+            LocalNotification.SendNotification(i, (secondsUntilGift * 1000), "Flip Rush", notificationMessage, new Color32(87, 227, 255, 255), true, true, true, string.Empty, null, "default", new LocalNotification.Action[0]);
 
 
 

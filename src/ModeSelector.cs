@@ -209,13 +209,13 @@ public class ModeSelector : MonoBehaviour
 
     public void Load_iCloud_Progress ( )
     {
-        int cloud = iCloud_Manager.instance.ReadCharacterKey("onlineUnlockStatus");
+        int cloud_onlineUnlockStatus = iCloud_Manager.instance.ReadCharacterKey("onlineUnlockStatus");
         
         // A local unlock is never downgraded by the cloud value; the cloud only fills in when
         // local is still locked.
         if (onlineUnlockStatus == 0)
         {
-            onlineUnlockStatus = cloud;
+            onlineUnlockStatus = cloud_onlineUnlockStatus;
         }
 
         // Turned off so the value just read from iCloud is stored locally without being written

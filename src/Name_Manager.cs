@@ -155,9 +155,9 @@ using UnityEngine.UI;
           
 		  // Spaces are removed only for the empty check; a name with content keeps its spaces as
 		  // typed.
-		  string  ss = nameInput.text.Replace(" ", string.Empty);
+		  string  nameWithoutSpaces = nameInput.text.Replace(" ", string.Empty);
 		  // An empty or spaces-only entry falls back to DEFAULT_PLAYER_NAME.
-		  if (ss == string.Empty) 
+		  if (nameWithoutSpaces == string.Empty) 
 		  {
 			  playerName = DEFAULT_PLAYER_NAME;
 		  }

@@ -303,9 +303,9 @@ public class XML_CONSTANTS : MonoBehaviour
 
         try
         {
-            CONSTATNS cONSTAT_NEW = XMLOp.Deserialize<CONSTATNS>(downloadPath);
+            CONSTATNS newConstants = XMLOp.Deserialize<CONSTATNS>(downloadPath);
             File.Copy(downloadPath, persistantPath, true);
-            VARIABLE = cONSTAT_NEW;
+            VARIABLE = newConstants;
             PlayerPrefs.SetInt("lastCheckedVerion", lastCheckedVerion);
             XmlUpdate();
         }

@@ -141,10 +141,10 @@ public class camFollow : MonoBehaviour
         finalPos.y = pos_Final_Y;
         finalPos.z = pos_Final_Z;
 
-        float re = (localTranform.localPosition.y - (finalPos.y));
+        float heightAboveTarget = (localTranform.localPosition.y - (finalPos.y));
         // The pitch starts at 30 degrees and grows 0.88 degrees per unit the camera sits above its
         // target height; it is only applied in local mode.
-        localRot.x = 30 + (re * 0.88f);
+        localRot.x = 30 + (heightAboveTarget * 0.88f);
         if (isLocal == false)
         {
             // The follow rate is 3.5 times posSmoothFactor per second; this factor times the frame
