@@ -94,7 +94,6 @@ public class AI_Manager : MonoBehaviour
         {
             playersInfo.Add(_AI_cars[i].infoPlayer);
         }
-        // Deferred by half a second; the reason for the delay is not visible here.
         Invoke("ResetAI_Vehicles",0.5f);
         Reset_Player_Info();
         RDGlobal.Shuffle(randomAIIndexList);
@@ -210,7 +209,7 @@ public class AI_Manager : MonoBehaviour
             if (Inventory_Manager.currentLevel < 3)
             {
                 // Speed drops 0.04 per shuffled slot and 0.03 per failed try. Slot 0 with no tries
-                // gives 1.12 (1.08 in the first three levels); slot 6 with 5 tries gives 0.73.
+                // gives 1.12 (1.08 in the first two levels); slot 6 with 5 tries gives 0.73.
                 _AI_cars[carIndex].force_amount = 1f - ((i - 3) * 0.04f) - (LeveTryCount * 0.03f) - 0.04f;
             }
             else
